@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+public class ApplicationManager : MonoBehaviour
+{
+	
+	/// <summary>
+	/// Closes the application; it has no effect in the editor.
+	/// </summary>
+	public void Quit ()
+	{
+		Application.Quit ();
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class CameraSwitch : MonoBehaviour
+{
+	
+	RaycastHit hit;
+	private Ray ray;
+	public GameObject innerCam;
+	/// <summary>
+	/// Static, so every instance shares one inner-camera state; Start resets it to false on level
+	/// load.
+	/// </summary>
+	public static bool flag;
+
+	// Use this for initialization
+	void Start ()
+	{
+		flag = false;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+		
+	}
+
+	public void cameraChange ()
+	{
+		// Ignored while the game is over or paused so the view cannot change on those screens.
+		if (!GameController.IsGameOver && !GameController.IsGamePaused) {
+		
+			if (!flag) {
+				flag = true;
+				innerCam.SetActive (true);
+
+			} else {
+				innerCam.gameObject.SetActive (false);
+				flag = false;
+			}
+		}
+	}
+
+}
