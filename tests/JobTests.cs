@@ -53,7 +53,7 @@ public class JobTests : SceneTest
 		wall.tag = "stop";
 		Engine.Step (1);
 		audio.SendMessage ("OnCollisionEnter", Contact (body, wall));
-		audio.SendMessage ("OnCollisionStay", Contact (body, wall));
+		audio.SendMessage ("OnCollisionEnter", Contact (body, wall));
 		Assert.Equal ("HardCrash", Assert.Single (audio.oneShots).name);
 		Assert.True (GameController.IsGameOver);
 		Assert.Equal ("You crashed!", game.GameOverText.text);
