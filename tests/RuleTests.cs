@@ -123,6 +123,21 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
+	public void TrafficSideSensorSeesStopsOnlyWithinItsShortRange ()
+	{
+		TrafficCarController traffic = Traffic ();
+		traffic.RightAngle = 90;
+		Collider obstacle = Add<Collider> ("Barrier");
+		obstacle.tag = "stop";
+		obstacle.transform.position = new Vector3 (8, 0, 0);
+		Engine.Step (1);
+		Assert.Equal (18f, traffic.wheels [1].GetComponent<WheelCollider> ().motorTorque);
+		obstacle.transform.position = new Vector3 (4, 0, 0);
+		Engine.Step (1);
+		Assert.Equal (1000f, traffic.wheels [1].GetComponent<WheelCollider> ().brakeTorque);
+	}
+
+	[Fact]
 	public void TrafficEndsTheGameOnceWhenItTouchesTheTrailerOrChassis ()
 	{
 		Level ();

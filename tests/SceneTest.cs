@@ -40,11 +40,6 @@ public abstract class SceneTest
 		return child;
 	}
 
-	protected static void SetPrivate (object target, string field, object value)
-	{
-		target.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue (target, value);
-	}
-
 	protected static void AssertNear (Vector3 expected, Vector3 actual)
 	{
 		Assert.True (Vector3.Distance (expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);
@@ -148,7 +143,7 @@ public abstract class SceneTest
 		walker.AddComponent<Animation> ();
 		CharactersScript script = walker.AddComponent<CharactersScript> ();
 		script.charcterTargets = Array.ConvertAll (targets, t => t.gameObject);
-		SetPrivate (script, "speed", 2f);
+		typeof(CharactersScript).GetField ("speed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (script, 2f);
 		return script;
 	}
 
