@@ -52,8 +52,6 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin;
-		public Vector3 direction;
 	}
 
 	public static class Physics
