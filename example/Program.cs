@@ -47,7 +47,7 @@ static class Program
 		car.breakUp ();
 		car.GearPressed ();
 		Engine.Step (0.5f);
-		Console.WriteLine ("GearPressed: gear " + car.GearRenderer.sprite.name + ", wheel torque " + Wheel (0).motorTorque);
+		Console.WriteLine ("GearPressed: gear " + car.GearRenderer.sprite.name + ", rear wheel torque " + Wheel (3).motorTorque);
 		car.raceUp ();
 		camSwitch.cameraChange ();
 		Console.WriteLine ("cameraChange: inner camera on " + camSwitch.innerCam.activeSelf);

@@ -121,7 +121,7 @@ public class CarController : MonoBehaviour
 			
 		GetCollider (0).steerAngle = (steer);
 		GetCollider (1).steerAngle = (steer);
-		// While braking, the rear wheels get no motor torque so braking is not fought by drive.
+		// While braking, no wheel gets motor torque so braking is not fought by drive.
 		if (brake > 0) {
 			GetCollider (0).brakeTorque = (brake);
 			GetCollider (1).brakeTorque = (brake);
@@ -129,6 +129,8 @@ public class CarController : MonoBehaviour
 			GetCollider (2).brakeTorque = (brake);
 			GetCollider (3).brakeTorque = (brake);
 			
+			GetCollider (0).motorTorque = 0;
+			GetCollider (1).motorTorque = 0;
 			GetCollider (2).motorTorque = 0;
 			GetCollider (3).motorTorque = 0;
 		} else {
@@ -141,10 +143,9 @@ public class CarController : MonoBehaviour
 			GetCollider (3).brakeTorque = (0);
 			
 			
-			// All four colliders are driven here, so the four-wheel-drive branch below changes
-			// nothing.
-			GetCollider (0).motorTorque = power;
-			GetCollider (1).motorTorque = power;
+			// The rear colliders are always driven; the front ones only with four-wheel drive.
+			GetCollider (0).motorTorque = 0;
+			GetCollider (1).motorTorque = 0;
 			GetCollider (2).motorTorque = power;
 			GetCollider (3).motorTorque = power;
 			if (isFourWheelDrive) {

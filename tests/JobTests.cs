@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,14 +68,17 @@ public class JobTests : SceneTest
 		car.steer = 12;
 		car.raceDown ();
 		Engine.Step (1);
+		Assert.Equal (new[] { 0f, 0f, 18f, 18f }, car.wheels.Select (w => w.GetComponent<WheelCollider> ().motorTorque));
+		car.isFourWheelDrive = true;
+		Engine.Step (1);
 		Assert.All (car.wheels, w => Assert.Equal (18f, w.GetComponent<WheelCollider> ().motorTorque));
 		Assert.Equal (12f, car.wheels [1].GetComponent<WheelCollider> ().steerAngle);
-		Assert.Equal (1.02f, car.carIdle_audio.pitch, 4);
+		Assert.Equal (1.04f, car.carIdle_audio.pitch, 4);
 		Assert.True (car.heavyExhaustGas.activeSelf);
 		car.breakDown ();
 		Engine.Step (1);
 		Assert.All (car.wheels, w => Assert.Equal (50f, w.GetComponent<WheelCollider> ().brakeTorque));
-		Assert.Equal (0f, car.wheels [3].GetComponent<WheelCollider> ().motorTorque);
+		Assert.All (car.wheels, w => Assert.Equal (0f, w.GetComponent<WheelCollider> ().motorTorque));
 		car.breakUp ();
 		car.GearPressed ();
 		Engine.Step (1);
@@ -82,7 +86,7 @@ public class JobTests : SceneTest
 		Assert.Equal (-18f, car.wheels [2].GetComponent<WheelCollider> ().motorTorque);
 		car.raceUp ();
 		Engine.Step (1);
-		Assert.Equal (0f, car.wheels [0].GetComponent<WheelCollider> ().motorTorque);
+		Assert.Equal (0f, car.wheels [2].GetComponent<WheelCollider> ().motorTorque);
 		Assert.Equal (1f, car.carIdle_audio.pitch);
 		Assert.True (car.normalExhaustGas.activeSelf);
 	}
