@@ -35,7 +35,7 @@ public class CameraSwitch : MonoBehaviour
 				innerCam.SetActive (true);
 
 			} else {
-				innerCam.gameObject.SetActive (false);
+				innerCam.SetActive (false);
 				flag = false;
 			}
 		}

@@ -51,11 +51,11 @@ public class CarController : MonoBehaviour
 		apply_gas = false;
 		apply_brakes = false;
 		// Steering divisor from the saved "steer" setting; the default 17 gives 170/17 = 10.
-		divider = (float)170 / (float)PlayerPrefs.GetInt ("steer", 17);
+		divider = 170f / PlayerPrefs.GetInt ("steer", 17);
 		
-		isFourWheelDrive = (PlayerPrefs.GetInt ("fourwheeldrive") == 1) ? true : false;
-		sound_carIdle = (AudioClip)Resources.Load ("Sounds/carSound", typeof(AudioClip));
-		carIdle_audio = transform.gameObject.AddComponent<AudioSource> ();
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
+		sound_carIdle = Resources.Load<AudioClip> ("Sounds/carSound");
+		carIdle_audio = gameObject.AddComponent<AudioSource> ();
 		carIdle_audio.clip = sound_carIdle;
 		carIdle_audio.rolloffMode = AudioRolloffMode.Linear;
 		carIdle_audio.volume = 0.6f;
@@ -112,22 +112,22 @@ public class CarController : MonoBehaviour
 			brake = rigidbody.mass * breakValue;
 			
 		} else {
-			brake = rigidbody.mass * 0f;
+			brake = 0;
 			
 		}
 		// Final torque is the ±0.6 throttle times enginePower, e.g. 0.6 × 30 = 18.
-		power = power * enginePower * 1;
+		power = power * enginePower;
 		
 			
-		GetCollider (0).steerAngle = (steer);
-		GetCollider (1).steerAngle = (steer);
+		GetCollider (0).steerAngle = steer;
+		GetCollider (1).steerAngle = steer;
 		// While braking, no wheel gets motor torque so braking is not fought by drive.
 		if (brake > 0) {
-			GetCollider (0).brakeTorque = (brake);
-			GetCollider (1).brakeTorque = (brake);
+			GetCollider (0).brakeTorque = brake;
+			GetCollider (1).brakeTorque = brake;
 			
-			GetCollider (2).brakeTorque = (brake);
-			GetCollider (3).brakeTorque = (brake);
+			GetCollider (2).brakeTorque = brake;
+			GetCollider (3).brakeTorque = brake;
 			
 			GetCollider (0).motorTorque = 0;
 			GetCollider (1).motorTorque = 0;
@@ -136,11 +136,11 @@ public class CarController : MonoBehaviour
 		} else {
 			
 			
-			GetCollider (0).brakeTorque = (0);
-			GetCollider (1).brakeTorque = (0);
+			GetCollider (0).brakeTorque = 0;
+			GetCollider (1).brakeTorque = 0;
 			
-			GetCollider (2).brakeTorque = (0);
-			GetCollider (3).brakeTorque = (0);
+			GetCollider (2).brakeTorque = 0;
+			GetCollider (3).brakeTorque = 0;
 			
 			
 			// The rear colliders are always driven; the front ones only with four-wheel drive.
@@ -160,7 +160,7 @@ public class CarController : MonoBehaviour
 		
 		//Rotating Chassis for as per wheel
 		frdisks [0].localRotation = Quaternion.Euler (0, GetCollider (0).steerAngle, 0);
-		frdisks [1].localRotation = Quaternion.Euler (0, (GetCollider (1).steerAngle), 0);
+		frdisks [1].localRotation = Quaternion.Euler (0, GetCollider (1).steerAngle, 0);
 
 		//Rotating WheelMeshes
 		tyre [0].Rotate (GetCollider (0).rpm * 6 * Time.deltaTime, 0, 0);

@@ -59,7 +59,7 @@ public class CarGrab : MonoBehaviour
 		// nothing.
 		if (car != null && !GameController.IsGamePaused && !GameController.IsGameOver) {
 			
-			car.gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+			car.rigidbody.velocity = new Vector3 (0, 0, 0);
 			car.GetComponent<Rotation> ().enabled = true;
 			controls.SetActive (true);
 			joustick.SetActive (false);
@@ -94,7 +94,7 @@ public class CarGrab : MonoBehaviour
 			
 			
 			// Stops the truck so it does not roll away once the character leaves.
-			car.gameObject.rigidbody.velocity = Vector3.zero;
+			car.rigidbody.velocity = Vector3.zero;
 			car.GetComponent<Rotation> ().enabled = false;
 			// Turns off both camera switches, so the next drive starts with both off.
 			if (camSwitch0.activeSelf) {

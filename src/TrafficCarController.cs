@@ -131,12 +131,12 @@ public class TrafficCarController : MonoBehaviour {
 	}
 
 	WheelCollider GetCollider(int n) {
-		return (wheels[n].gameObject.GetComponent(typeof(WheelCollider))) as WheelCollider;
+		return wheels[n].gameObject.GetComponent<WheelCollider>();
 	}
 
 	void SteerTheCar()
 	{
-		var relativePost = new Vector3(target[waypoint].transform.position.x, transform.position.y, target[waypoint].transform.position.z);
+		var relativePost = new Vector3(target[waypoint].position.x, transform.position.y, target[waypoint].position.z);
 		var relativeVector = transform.InverseTransformPoint(relativePost);
 		// Steering is the sideways share of the direction to the target times 25, e.g. a target
 		// directly to the side gives 25, straight ahead gives 0.
@@ -156,12 +156,12 @@ public class TrafficCarController : MonoBehaviour {
 		}
 	     // Rotation is eased toward the current waypoint at a rate of five times the frame time,
 	     // turning the body directly rather than through wheel steering.
-	     Quaternion newRotation = Quaternion.LookRotation(target[waypoint].transform.position - transform.position);
+	     Quaternion newRotation = Quaternion.LookRotation(target[waypoint].position - transform.position);
 	        transform.rotation = Quaternion.Slerp(transform.rotation, newRotation, Time.deltaTime * 5);
 		}
 
 	void CollidersPower () {
-		power = 0.6f * enginePower * 1f;
+		power = 0.6f * enginePower;
 		GetCollider(0).brakeTorque = 0f;
 		GetCollider(1).brakeTorque = 0f;
 		GetCollider(2).brakeTorque = 0f;

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 		internal bool activeInHierarchy { get { return active && scene.Contains (this) && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public GameObject gameObject { get { return this; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 
 		public void SetActive (bool value)
@@ -87,11 +86,6 @@ namespace UnityEngine
 		public T GetComponent<T> () where T : Component
 		{
 			return gameObject.GetComponent<T> ();
-		}
-
-		public Component GetComponent (Type type)
-		{
-			return gameObject.GetComponent (type);
 		}
 
 		public void SendMessage (string methodName, object value = null)
