@@ -131,10 +131,3 @@ namespace UnityEngine.EventSystems
 		void OnPointerClick (PointerEventData eventData);
 	}
 }
-
-namespace UnityEngine.SocialPlatforms
-{
-	public interface ISocialPlatform
-	{
-	}
-}
