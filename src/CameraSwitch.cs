@@ -10,12 +10,12 @@ public class CameraSwitch : MonoBehaviour
 	/// Static, so every instance shares one inner-camera state; Start resets it to false on level
 	/// load.
 	/// </summary>
-	public static bool flag;
+	public static bool isInnerCamActive;
 
 	// Use this for initialization
 	void Start ()
 	{
-		flag = false;
+		isInnerCamActive = false;
 	}
 	
 	// Update is called once per frame
@@ -30,13 +30,13 @@ public class CameraSwitch : MonoBehaviour
 		// Ignored while the game is over or paused so the view cannot change on those screens.
 		if (!GameController.IsGameOver && !GameController.IsGamePaused) {
 		
-			if (!flag) {
-				flag = true;
+			if (!isInnerCamActive) {
+				isInnerCamActive = true;
 				innerCam.SetActive (true);
 
 			} else {
 				innerCam.SetActive (false);
-				flag = false;
+				isInnerCamActive = false;
 			}
 		}
 	}

@@ -8,7 +8,7 @@ public class CarControllerV2 : MonoBehaviour
 	public float breakValue = 0.025f;
 	public float steerInput;
 	public float motorInput;
-	public bool andHandBrake;
+	public bool handBrake;
 
 	// Update is called once per frame
 	void Update ()
@@ -19,8 +19,8 @@ public class CarControllerV2 : MonoBehaviour
 			GetCollider (i).motorTorque = motorInput * enginePower;
 		}
 		// The handbrake holds the rear wheels with a torque that scales with mass.
-		GetCollider (2).brakeTorque = andHandBrake ? rigidbody.mass * breakValue : 0;
-		GetCollider (3).brakeTorque = andHandBrake ? rigidbody.mass * breakValue : 0;
+		GetCollider (2).brakeTorque = handBrake ? rigidbody.mass * breakValue : 0;
+		GetCollider (3).brakeTorque = handBrake ? rigidbody.mass * breakValue : 0;
 	}
 
 	/// <summary>

@@ -5,21 +5,21 @@ public class CharactersScript : MonoBehaviour
 
 
 	
-	CharacterController charctercontroller;
+	CharacterController characterController;
 	public GameObject[] charcterTargets;
 	int counter;
 	Vector3 pos;
 	Vector3 lookingDirection;
 	[SerializeField]
 	float speed;
-	bool cought;
+	bool caught;
 	string trailerName;
 	string truckName;
 
 	// Use this for initialization
 	void Start ()
 	{
-		charctercontroller = transform.GetComponent<CharacterController> ();
+		characterController = transform.GetComponent<CharacterController> ();
 		counter = 0;
 		trailerName = PlayerPrefs.GetString ("TrailerName");
 		truckName = PlayerPrefs.GetString ("TruckName");
@@ -47,7 +47,7 @@ public class CharactersScript : MonoBehaviour
 		transform.LookAt (lookingDirection);
 		// A downward speed of 18 × deltaTime keeps the controller pressed to the ground.
 		pos.y -= (18 * Time.deltaTime);
-		charctercontroller.SimpleMove (pos);
+		characterController.SimpleMove (pos);
 		pos = Vector3.zero;
 	}
 	
@@ -59,8 +59,8 @@ public class CharactersScript : MonoBehaviour
 			// Touching the trailer or the "Chassis" object counts as hitting a pedestrian; the
 			// flag ensures one message.
 			if (contact.otherCollider.gameObject.name == trailerName || contact.otherCollider.gameObject.name == "Chassis") {
-			if (!cought) {
-					    cought = true;
+			if (!caught) {
+					    caught = true;
 						GameObject.Find ("Main Camera").SendMessage ("GameOverMessage", 3);
 				
 					}

@@ -10,12 +10,11 @@ public class Inputmanager : MonoBehaviour
 	public GameObject Left;
 	public GameObject Right;
 	float smoothspeed;
-	Vector3 temp;
 	
 	public Sprite ForwardGear;
 	public Sprite ReverseGear;
 	public Image GearRenderer;
-	bool Flag;
+	bool isReverseGear;
 
 
 	// Use this for initialization
@@ -28,17 +27,16 @@ public class Inputmanager : MonoBehaviour
 	void Update ()
 	{
 		if (Application.platform == RuntimePlatform.Android) {
-			temp = Input.acceleration;
 			// Smooths the tilt toward the x acceleration at rate 3 per second to steady steering.
-			smoothspeed = Mathf.Lerp (smoothspeed, temp.x, Time.deltaTime * 3f);
+			smoothspeed = Mathf.Lerp (smoothspeed, Input.acceleration.x, Time.deltaTime * 3f);
 			car.steerInput = smoothspeed;
   }
  }
 
  public void RacePressed ()
  {
-  // Flag true means reverse gear, so the throttle drives backward.
-  if (!Flag) {
+  // In reverse gear the throttle drives backward.
+  if (!isReverseGear) {
 			car.motorInput = 1f;
   } else {
 			car.motorInput = -1f;
@@ -52,23 +50,23 @@ public class Inputmanager : MonoBehaviour
 
  public void GearPressed ()
  {
-  if (!Flag) {
+  if (!isReverseGear) {
 			GearRenderer.sprite = ReverseGear;
-			Flag = true;
+			isReverseGear = true;
   } else {
 			GearRenderer.sprite = ForwardGear;
-			Flag = false;
+			isReverseGear = false;
 		}
  }
 
  public void HandBrakePressed ()
  {
-  car.andHandBrake = true;
+  car.handBrake = true;
  }
 
  public void HandBrakeUp ()
  {
-  car.andHandBrake = false;
+  car.handBrake = false;
  }
 
  public void RightPressed ()

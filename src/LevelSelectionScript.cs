@@ -15,7 +15,7 @@ public class LevelSelectionScript : MonoBehaviour
 	public GameObject BackButton;
 	public AudioClip touch;
 	public GameObject Loading;
-	int temp;
+	int level;
 
 	// Use this for initialization
 	void Start ()
@@ -29,7 +29,7 @@ public class LevelSelectionScript : MonoBehaviour
 			PlayerPrefs.SetInt ("levels", 1);
 		unlocklevel = PlayerPrefs.GetInt ("levels");
 		SetLock ();
-		temp = 0;
+		level = 0;
 	}
 	
 	// Update is called once per frame
@@ -38,23 +38,22 @@ public class LevelSelectionScript : MonoBehaviour
 		
 	}
 
-	public void CheckLevelIslocked (int temp)
+	public void CheckLevelIslocked (int level)
 	{
 		audio.PlayOneShot (touch);
-		// Level index temp opens only if it is below the unlocked count, and it loads scene temp +
-		// 4.
-		if (temp < unlocklevel) {
+		// A level opens only if its index is below the unlocked count, and it loads scene level + 4.
+		if (level < unlocklevel) {
 			Loading.SetActive (true);
-			Application.LoadLevel (temp + 4);
+			Application.LoadLevel (level + 4);
 		}
 	}
 	
 	public void SetLock ()
 	{
 		// Locks are shown from the first locked index onward.
-		for (int temp = unlocklevel; temp < locks.Length; temp++) {
+		for (int level = unlocklevel; level < locks.Length; level++) {
 			
-			locks [temp].gameObject.SetActive (true);
+			locks [level].gameObject.SetActive (true);
 		}
 	}
 	
@@ -63,9 +62,9 @@ public class LevelSelectionScript : MonoBehaviour
 			// The loop breaks after one pass, so this always tries level 0 and plays the touch
 			// sound twice.
 			for (i = 0; i < Levels.Length; i++) {
-			temp = i;
+			level = i;
 			audio.PlayOneShot (touch);
-			CheckLevelIslocked (temp);
+			CheckLevelIslocked (level);
 				break;
 						
 	}

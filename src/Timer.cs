@@ -12,8 +12,8 @@ public class Timer : MonoBehaviour {
 	double paused_seconds = -1;
 	
 	float timeDelay;
-	GameObject TimerDispaly;
-	float temp;
+	GameObject TimerDisplay;
+	float timeLeft;
 	
 	public void reset() {
 		isStarted = false;
@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour {
 	}
 	
 	public void Start () {
-		TimerDispaly = GameObject.Find("TimerText");
+		TimerDisplay = GameObject.Find("TimerText");
 		reset();
 		startTime = 0;
 		start = Time.timeSinceLevelLoad;
@@ -36,8 +36,8 @@ public class Timer : MonoBehaviour {
 	void Update(){
 		// Countdown shown is the level's limit minus rounded elapsed seconds; TimerPerlevel is
 		// indexed from scene 4, so scenes below 4 would index out of range.
-		temp = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds);
-        TimerDispaly.GetComponent<UnityEngine.UI.Text>().text = temp.ToString();
+		timeLeft = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds);
+        TimerDisplay.GetComponent<UnityEngine.UI.Text>().text = timeLeft.ToString();
 		
 		PlayerPrefs.SetInt("Seconds", Mathf.RoundToInt((float)seconds));
 		// Toggle fires once timeDelay seconds have passed since its last firing, and only while

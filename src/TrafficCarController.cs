@@ -23,7 +23,7 @@ public class TrafficCarController : MonoBehaviour {
 	public float LeftSensorlength;
 	public float RightAngle;
 	public float LeftAngle;
-	bool cought;
+	bool caught;
 	public GameObject Max;
 	private float distt;
 	public GameObject controls;
@@ -39,7 +39,7 @@ public class TrafficCarController : MonoBehaviour {
 	public GameObject camSwitch1;
 	// Use this for initialization
 	void Start () {
-		cought = false;
+		caught = false;
 		truckName = PlayerPrefs.GetString("TruckName");
 		trailerName = PlayerPrefs.GetString("TrailerName");
 		stopCar = false;
@@ -101,7 +101,7 @@ public class TrafficCarController : MonoBehaviour {
 		// torque.
 		if(apply_gas == false && stopCar)
 		{
-			BrakesTheCAr();
+			BrakesTheCar();
 		}
 
 		if(apply_gas)
@@ -172,7 +172,7 @@ public class TrafficCarController : MonoBehaviour {
 		GetCollider(2).motorTorque = power;
 		GetCollider(3).motorTorque = power;
 	}
-	void BrakesTheCAr () {
+	void BrakesTheCar () {
 		GetCollider(0).motorTorque = 0f;
 		GetCollider(1).motorTorque = 0f;
 		GetCollider(2).motorTorque = 0f;
@@ -209,11 +209,11 @@ public class TrafficCarController : MonoBehaviour {
 	void OnCollisionStay(Collision collisionInfo) {
 	    foreach (ContactPoint contact in collisionInfo.contacts) {
 	            if(contact.otherCollider.gameObject.name == trailerName || contact.otherCollider.gameObject.name == "Chassis" ){
-					// cought latches so game over is sent once even though OnCollisionStay repeats
+					// caught latches so game over is sent once even though OnCollisionStay repeats
 					// every physics step.
-					if(cought == false)
+					if(caught == false)
 					{
-						cought = true;
+						caught = true;
                       if(camSwitch0.activeSelf)
                       {
                          camSwitch0.SetActive(false);

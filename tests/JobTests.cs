@@ -33,9 +33,9 @@ public class JobTests : SceneTest
 		Level ();
 		CameraSwitch camSwitch = Add<CameraSwitch> ("CamSwitch");
 		camSwitch.innerCam = Hidden ("InnerCam");
-		CameraSwitch.flag = true;
+		CameraSwitch.isInnerCamActive = true;
 		Engine.Step (1);
-		Assert.False (CameraSwitch.flag);
+		Assert.False (CameraSwitch.isInnerCamActive);
 		camSwitch.cameraChange ();
 		Assert.True (camSwitch.innerCam.activeSelf);
 		camSwitch.cameraChange ();
