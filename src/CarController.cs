@@ -144,14 +144,15 @@ public class CarController : MonoBehaviour
 			
 			
 			// The rear colliders are always driven; the front ones only with four-wheel drive.
-			GetCollider (0).motorTorque = 0;
-			GetCollider (1).motorTorque = 0;
 			GetCollider (2).motorTorque = power;
 			GetCollider (3).motorTorque = power;
 			if (isFourWheelDrive) {
 				GetCollider (0).motorTorque = power;
 				GetCollider (1).motorTorque = power;
 				
+			} else {
+				GetCollider (0).motorTorque = 0;
+				GetCollider (1).motorTorque = 0;
 			}
 			
 			
